@@ -9,7 +9,7 @@ namespace InnoLock
     {
         public static void LockUsbKey( string drive, string password, FormLoading formLoading )
         {
-            // The drive path must end with a backslash, since names are appended directly.
+            // The drive path must end with a separator (a backslash on Windows), since names are appended directly.
             if ( !Directory.Exists( drive + "innolock_data" ) ) Directory.CreateDirectory( drive + "innolock_data" );
             List<string> lstUsbEntries;
 
@@ -44,7 +44,7 @@ namespace InnoLock
                 total += (new FileInfo( filename ).Length);
 
             foreach ( string directory in Directory.GetDirectories( path ) )
-                total += GetDriveSize( directory + "\\" );
+                total += GetDriveSize( directory + Path.DirectorySeparatorChar );
 
             return total;
         }
@@ -52,7 +52,7 @@ namespace InnoLock
         public static List<string> GetFilesRecursive( string path, string drive, string password, FormLoading formLoading )
         {
             List<string> lstUsbEntries = new List<string>();
-            string dir_innolock_data = drive + "innolock_data\\";
+            string dir_innolock_data = drive + "innolock_data" + Path.DirectorySeparatorChar;
 
             foreach ( string s in Directory.GetFiles( path ) )
             {
@@ -67,7 +67,7 @@ namespace InnoLock
                     {
                         // Encrypt file and replace with InnoLock format
                         formLoading.StatusText = "Encrypting file...";
-                        formLoading.StatusTextEx = s.Substring( s.LastIndexOf( "\\" ) + 1 );
+                        formLoading.StatusTextEx = s.Substring( s.LastIndexOf( Path.DirectorySeparatorChar ) + 1 );
                         // The drive is expected as a three-character root such as "E:\", so
                         // Substring(3) gives the path relative to the drive, e.g. "E:\docs\a.txt"
                         // becomes "docs\a.txt.innolock" under innolock_data.
@@ -91,7 +91,7 @@ namespace InnoLock
                     if ( !isReadOnly )
                     {
                         // Create a duplicate directory structure in the innolock data folder
-                        Directory.CreateDirectory( ( string ) ( drive + "innolock_data\\" + s.Substring( 3 ) ) );
+                        Directory.CreateDirectory( ( string ) ( dir_innolock_data + s.Substring( 3 ) ) );
 
                         lstUsbEntries.AddRange( GetFilesRecursive( s, drive, password, formLoading ) );
 
