@@ -27,7 +27,6 @@ namespace InnoLock
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.White;
             this.ClientSize = new System.Drawing.Size(384, 68);
-            this.ControlBox = false;
             this.Controls.Add(this.lblStatusEx);
             this.Controls.Add(this.lblStatus);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
