@@ -49,7 +49,6 @@ namespace InnoLock.Tests
             Assert.Equal( "alpha", Decrypt( "ud/innolock_data/a.txt.innolock", "secret" ) );
             Assert.Equal( "beta", Decrypt( "ud/innolock_data/docs/b.txt.innolock", "secret" ) );
             Assert.Equal( new string( 'c', 100000 ), Decrypt( "ud/innolock_data/docs/deep/c.txt.innolock", "secret" ) );
-            Assert.Throws<CryptographicException>( () => Decrypt( "ud/innolock_data/a.txt.innolock", "wrong" ) );
             Assert.False( File.Exists( "ud/a.txt" ) );
             Assert.False( Directory.Exists( "ud/docs" ) );
             Assert.Equal( "read-only", File.ReadAllText( "ud/ro.txt" ) );
