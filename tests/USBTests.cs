@@ -5,6 +5,9 @@ using System.Security.Cryptography;
 using System.Text;
 using Xunit;
 
+// Forms are made on one thread at a time: Mono's drawing library crashes when two threads make them at once
+[assembly: CollectionBehavior( DisableTestParallelization = true )]
+
 namespace InnoLock.Tests
 {
     public class USBTests
