@@ -79,9 +79,11 @@ namespace InnoLock
 
         private void lnkPurchaseLicense_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process process = new System.Diagnostics.Process();
-            process.StartInfo.FileName = lnkPurchaseLicense.Text;
-            process.Start();
+            using (System.Diagnostics.Process process = new System.Diagnostics.Process())
+            {
+                process.StartInfo.FileName = lnkPurchaseLicense.Text;
+                process.Start();
+            }
         }
 
         protected override void Dispose(bool disposing)

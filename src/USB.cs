@@ -26,13 +26,13 @@ namespace InnoLock
             // no autorun.
             File.Copy( Global.AppDataPath + "\\bin\\InnoLock USB Standalone.exe", drive + "Autorun.exe", true );
 
-            FileStream fs = new FileStream( drive + "autorun.inf", FileMode.Create, FileAccess.Write );
-            StreamWriter sw = new StreamWriter( fs );
-            sw.WriteLine( "[autorun]" );
-            sw.WriteLine( "open=Autorun.exe" );
-            sw.WriteLine( "action=Run InnoLock USB" );
-            sw.Close();
-            fs.Close();
+            using ( FileStream fs = new FileStream( drive + "autorun.inf", FileMode.Create, FileAccess.Write ) )
+            using ( StreamWriter sw = new StreamWriter( fs ) )
+            {
+                sw.WriteLine( "[autorun]" );
+                sw.WriteLine( "open=Autorun.exe" );
+                sw.WriteLine( "action=Run InnoLock USB" );
+            }
 
             File.SetAttributes( drive + "autorun.inf", FileAttributes.Hidden );
         }
@@ -97,10 +97,10 @@ namespace InnoLock
 
                         try
                         {
-                            // The tree is removed only after its files have been encrypted;
-                            // read-only files left inside can make this fail, and the error is
-                            // ignored.
-                            Directory.Delete( s, true );
+                            // The folder is removed only once its files have been encrypted and it is
+                            // empty; read-only files or folders left inside make this fail, and the error
+                            // is ignored.
+                            Directory.Delete( s );
                         }
                         catch { }
                     }

@@ -45,6 +45,9 @@ namespace InnoLock.Tests
             File.WriteAllText( "ud/docs/deep/c.txt", new string( 'c', 100000 ) );
             File.WriteAllText( "ud/ro.txt", "read-only" );
             File.SetAttributes( "ud/ro.txt", FileAttributes.ReadOnly );
+            Directory.CreateDirectory( "ud/keep/ro" );
+            File.WriteAllText( "ud/keep/ro/d.txt", "delta" );
+            File.SetAttributes( "ud/keep/ro", FileAttributes.ReadOnly );
             FormLoading formLoading = new FormLoading();
 
             USB.LockUsbKey( Drive, "secret", formLoading );
@@ -56,6 +59,7 @@ namespace InnoLock.Tests
             Assert.False( Directory.Exists( "ud/docs" ) );
             Assert.Equal( "read-only", File.ReadAllText( "ud/ro.txt" ) );
             Assert.False( File.Exists( "ud/innolock_data/ro.txt.innolock" ) );
+            Assert.Equal( "delta", File.ReadAllText( "ud/keep/ro/d.txt" ) );
             Assert.Equal( File.ReadAllBytes( Launcher ), File.ReadAllBytes( "ud/Autorun.exe" ) );
             Assert.Equal( new[] { "[autorun]", "open=Autorun.exe", "action=Run InnoLock USB" }, File.ReadAllLines( "ud/autorun.inf" ) );
             Assert.Equal( "Encrypting file...", formLoading.StatusText );
