@@ -91,7 +91,7 @@ namespace InnoLock
                     if ( !isReadOnly )
                     {
                         // Create a duplicate directory structure in the innolock data folder
-                        Directory.CreateDirectory( ( string ) ( dir_innolock_data + s.Substring( 3 ) ) );
+                        Directory.CreateDirectory( dir_innolock_data + s.Substring( 3 ) );
 
                         lstUsbEntries.AddRange( GetFilesRecursive( s, drive, password, formLoading ) );
 
